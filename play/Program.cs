@@ -48,32 +48,15 @@ public static class Program
                 Host.Frame(KeyCode.Space);
                 break;
             case "touch" when words.Length == 2 || words.Length == 3:
-                var tags = new[] { words[1], words.Length == 3 ? words[2] : "mario" };
-                if (Missing(tags) is string touchMissing)
+                return Contact(new[] { words[1], words.Length == 3 ? words[2] : "mario" }, objects =>
                 {
-                    return touchMissing;
-                }
-                GameObject first = Live(tags[0]), second = Live(tags[1]);
-                first.SendMessage("OnTriggerEnter2D", second.GetComponent<Collider2D>());
-                second.SendMessage("OnTriggerEnter2D", first.GetComponent<Collider2D>());
-                Host.Frame();
-                break;
+                    objects[0].SendMessage("OnTriggerEnter2D", objects[1].GetComponent<Collider2D>());
+                    objects[1].SendMessage("OnTriggerEnter2D", objects[0].GetComponent<Collider2D>());
+                });
             case "leave" when words.Length == 2:
-                if (Missing(words[1]) is string leaveMissing)
-                {
-                    return leaveMissing;
-                }
-                Live(words[1]).SendMessage("OnBecameInvisible");
-                Host.Frame();
-                break;
+                return Contact(new[] { words[1] }, objects => objects[0].SendMessage("OnBecameInvisible"));
             case "click" when words.Length == 3 && Host.Scenes.ContainsKey(words[2]):
-                if (Missing("menu") is string clickMissing)
-                {
-                    return clickMissing;
-                }
-                Live("menu").SendMessage(words[1], words[2]);
-                Host.Frame();
-                break;
+                return Contact(new[] { "menu" }, objects => objects[0].SendMessage(words[1], words[2]));
             default:
                 return "unknown command: " + command;
         }
@@ -90,12 +73,23 @@ public static class Program
 
     static GameObject Live(string tag) => Host.Objects.FirstOrDefault(o => o.activeSelf && o.tag == tag);
 
-    static string Missing(params string[] tags) => tags.Where(t => Live(t) == null).Select(t => "no live object tagged " + t).FirstOrDefault();
+    // a frame in which the first live objects with those tags get the contact
+    static string Contact(string[] tags, Action<GameObject[]> contact)
+    {
+        var objects = tags.Select(Live).ToArray();
+        int missing = Array.IndexOf(objects, null);
+        if (missing >= 0)
+        {
+            return "no live object tagged " + tags[missing];
+        }
+        Host.Frame(() => contact(objects));
+        return Screen();
+    }
 
     static GameObject Named(string name) => Host.Objects.FirstOrDefault(o => o.name == name);
 
     // the scene's name and, on a stage, its texts, hearts, mario, camera and arrow, then the tags of the live objects
-    public static string Screen()
+    static string Screen()
     {
         var line = Host.Scene;
         var mario = Named("mario");
@@ -135,7 +129,8 @@ public static class Program
 
     static Text Text(string name) => Thing(null, 0, 0, name).AddComponent<Text>();
 
-    static GameObject Mario(float x)
+    // mario on the ground, with T, his stage's script
+    static GameObject Mario<T>(float x) where T : MonoBehaviour, new()
     {
         var mario = Thing("mario", x, -3.5f);
         mario.transform.localScale = new Vector3(0.3811013f, 0.3811013f, 1);
@@ -145,21 +140,21 @@ public static class Program
         var ground = Thing("ground", 0, -4.5f);
         ground.layer = 8;
         ground.transform.localScale = new Vector3(600, 1, 1);
-        return mario;
-    }
-
-    static void MainStage()
-    {
-        var mario = Mario(-9);
-        var script = mario.AddComponent<MarioScript>();
+        dynamic script = mario.AddComponent<T>();
         script.groundCheck = mario.transform;
         script.checkRadius = 0.6f;
-        script.whatIsGround = 1 << 8;
+        script.whatIsGround = (LayerMask)(1 << ground.layer);
         script.jumpForce = 10;
         script.extraJumpsValue = 1;
         script.jumpSound = Clip("jump");
         script.dieSound = Clip("die");
         script.PointsText = Text("points");
+        return mario;
+    }
+
+    static void MainStage()
+    {
+        var mario = Mario<MarioScript>(-9);
         var touch = mario.AddComponent<MarioTouch>();
         touch.Hearts = new[] { Thing(null, -17, 4, "heart"), Thing(null, -16, 4, "heart"), Thing(null, -15, 4, "heart") };
         touch.coinSound = Clip("coin");
@@ -195,16 +190,8 @@ public static class Program
 
     static void SecondMainStage()
     {
-        var mario = Mario(0);
-        var script = mario.AddComponent<MarioScriptS2>();
-        script.groundCheck = mario.transform;
-        script.checkRadius = 0.6f;
-        script.whatIsGround = 1 << 8;
-        script.jumpForce = 10;
-        script.extraJumpsValue = 1;
-        script.jumpSound = Clip("jump");
-        script.dieSound = Clip("die");
-        script.PointsText = Text("points");
+        var mario = Mario<MarioScriptS2>(0);
+        var script = mario.GetComponent<MarioScriptS2>();
         script.coinSound = Clip("coin");
         script.matchSound = Clip("match");
         script.PrincessSound = Clip("princess");

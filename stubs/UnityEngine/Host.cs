@@ -26,11 +26,15 @@ namespace UnityEngine
             Invokes.Clear();
             Destroys.Clear();
             started.Clear();
+            pending = null;
             Scene = name;
             Scenes[name]();
         }
 
-        public static void Frame(params KeyCode[] held)
+        public static void Frame(params KeyCode[] held) => Frame(null, held);
+
+        // contact: what the physics sends this frame, after FixedUpdate and before Update
+        public static void Frame(Action contact, params KeyCode[] held)
         {
             frame++;
             Input.previous = Input.held;
@@ -42,6 +46,7 @@ namespace UnityEngine
                 Call(behaviour, "Start", null);
             }
             behaviours.ForEach(b => Call(b, "FixedUpdate", null));
+            contact?.Invoke();
             behaviours.ForEach(b => Call(b, "Update", null));
             RunDue(Invokes);
             RunDue(Destroys);
