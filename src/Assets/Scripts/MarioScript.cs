@@ -53,7 +53,7 @@ public class MarioScript : MonoBehaviour
     void Update()
     {
         //if game is freeze, dont update mario position
-        if (!Attributes.Isfreeze && !Assets.Scripts.Attributes.IsLevelUp)
+        if (!Attributes.Isfreeze && !Attributes.IsLevelUp)
         {
             UpdatePlayerPosition();
 
