@@ -134,10 +134,9 @@ public class MarioScript : MonoBehaviour
     private void UpdatePlayerPosition()//update mario position while going left and right
     {
 
-        bool key_left, key_right, key_Jump;
+        bool key_left, key_right;
         key_left = Input.GetKey(KeyCode.LeftArrow);
         key_right = Input.GetKey(KeyCode.RightArrow);
-        key_Jump = Input.GetKeyDown(KeyCode.Space);
 
         Attributes.MarioLeftpositionX = -17;
         Attributes.MarioRightpositionX = -1;

@@ -191,11 +191,10 @@ public class MarioScriptS2 : MonoBehaviour
 
     private void UpdatePlayerPosition()//update mario position while going left and right
     {
-        bool key_left, key_right, key_Jump;
+        bool key_left, key_right;
 
         key_left = Input.GetKey(KeyCode.LeftArrow);
         key_right = Input.GetKey(KeyCode.RightArrow);
-        key_Jump = Input.GetKeyDown(KeyCode.Space);
 
         Attributes.MarioLeftpositionX = -6;
         Attributes.MarioRightpositionX = 138;
