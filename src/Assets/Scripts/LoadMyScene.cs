@@ -24,7 +24,6 @@ public class LoadMyScene : MonoBehaviour
         Attributes.timeLeft = 100.0f;
         Attributes.Isfreeze = false;
         Attributes.IsLevelUp = false;
-        Attributes.timeLeft = 100.0f;
         Attributes.timeLeftS2 = 40.0f;
 
     }

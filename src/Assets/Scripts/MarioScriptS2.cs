@@ -141,7 +141,6 @@ public class MarioScriptS2 : MonoBehaviour
     void FreezeScene()
     {
         Attributes.Points = 0;
-        Attributes.Isfreeze = false;
         Attributes.Isfreeze = true;
         Invoke("UnActivateObj", 3f);
         Invoke("LoadScene", 3f);
